@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class nextWaypoint4 : MonoBehaviour {
+
+	public bool isFinish;
+
+	void OnTriggerEnter(Collider other){
+		
+		// The player's HitBox only counts on a waypoint tagged "wayOn"; isFinish is not read here.
+		if (other.gameObject.tag == "HitBox")
+			if (this.gameObject.tag == "wayOn") {
+				// The owner is looked up on the parent first, then the grandparent.
+				if (transform.parent.GetComponent<NextWaypointOwn4>()) {
+					transform.parent.GetComponent<NextWaypointOwn4>().nextOne ();
+				} else {
+					transform.parent.parent.GetComponent<NextWaypointOwn4>().nextOne ();
+				}
+			}
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Fade a particle system in or out based on the time of day.
+/// </summary>
+[RequireComponent(typeof(ParticleSystem))]
+public class ParticleAtDay : MonoBehaviour
+{
+    /// <summary>
+    /// Sky instance.
+    /// </summary>
+    public TOD_Sky sky;
+
+    /// <summary>
+    /// Fade time when switching.
+    /// </summary>
+    public float fadeTime = 1.0f;
+
+    /// <summary>
+    /// lerpTime runs from 0 to 1; particleEmission is the full emission rate taken at enable.
+    /// </summary>
+    private float lerpTime;
+    private ParticleSystem particleComponent;
+    private float particleEmission;
+
+    protected void OnEnable()
+    {
+        if (!sky)
+            sky = TOD_Sky.Instance;
+
+        particleComponent = GetComponent<ParticleSystem>();
+        particleEmission = particleComponent.emissionRate;
+    }
+
+    protected void Update()
+    {
+        int dir = sky.IsDay ? 1 : -1;
+        // Fades emission in by day and out at night over fadeTime seconds; particles already
+        // emitted live on.
+        lerpTime = Mathf.Clamp01(lerpTime + dir * Time.deltaTime / fadeTime);
+
+        particleComponent.emissionRate = Mathf.Lerp(0.0f, particleEmission, lerpTime);
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Fade a particle system in or out based on a weather type.
+/// </summary>
+[RequireComponent(typeof(ParticleSystem))]
+public class ParticleAtWeather : MonoBehaviour
+{
+    /// <summary>
+    /// Sky instance.
+    /// </summary>
+    public TOD_Sky sky;
+
+    /// <summary>
+    /// Weather type to react upon.
+    /// </summary>
+    public TOD_WeatherType type;
+
+    /// <summary>
+    /// Fade time when switching.
+    /// </summary>
+    public float fadeTime = 1.0f;
+
+    /// <summary>
+    /// lerpTime runs from 0 to 1; particleEmission is the full emission rate taken at enable.
+    /// </summary>
+    private float lerpTime;
+    private ParticleSystem particleComponent;
+    private float particleEmission;
+
+    protected void OnEnable()
+    {
+        if (!sky)
+            sky = TOD_Sky.Instance;
+
+        particleComponent = GetComponent<ParticleSystem>();
+        particleEmission = particleComponent.emissionRate;
+    }
+
+    protected void Update()
+    {
+        int dir = (sky.Components.Weather.Weather == type) ? 1 : -1;
+        // Fades emission in while the weather matches type and out otherwise, over fadeTime
+        // seconds.
+        lerpTime = Mathf.Clamp01(lerpTime + dir * Time.deltaTime / fadeTime);
+
+        particleComponent.emissionRate = Mathf.Lerp(0.0f, particleEmission, lerpTime);
+    }
+}
