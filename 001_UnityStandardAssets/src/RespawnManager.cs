@@ -77,7 +77,7 @@ public class RespawnManager : MonoBehaviour {
 
 		} else
 			PlayerCar = PlayerCars [GameManager.PlayerCar];
-		
+		objectManager.PlayerCar = PlayerCar;
 	}
 
 

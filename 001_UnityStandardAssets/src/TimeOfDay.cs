@@ -19,7 +19,9 @@ public class TimeOfDay : MonoBehaviour {
 
 	void calulateTime()
 	{
-		
+		// 13.75 gives 13 and 4, shown as 13:40.
+		hour = Mathf.Floor (TodDay.Cycle.Hour);
+		minute = Mathf.Floor ((TodDay.Cycle.Hour - hour) * 6);
 	}
 
 	void textShow()

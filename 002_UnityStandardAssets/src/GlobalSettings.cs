@@ -146,9 +146,20 @@ public class GlobalSettings : MonoBehaviour
 		checkDayCycle ();
 	}
 
+	/// <summary>
+	/// Like checkVolume, only where the day cycle setting is loaded (notLevel).
+	/// </summary>
 	public void checkDayCycle(){
+		if (notLevel && dayCycle != useDayCycle.isOn) {
+			saveDayCycle();
+		}
 	}
 	public static void saveDayCycle(){
+		dayCycle = useDayCycle.isOn;
+
+		if (dayCycle == true) {
+			PlayerPrefs.SetInt("DayCycle", 1);
+		}else PlayerPrefs.SetInt("DayCycle", 0);
 	}
 
 
@@ -370,7 +381,7 @@ public class GlobalSettings : MonoBehaviour
 					dayCycle = true;
 				}else dayCycle = false;
 			}else dayCycle = true;
-		
+			useDayCycle.isOn = dayCycle;
 		}
 		
 		
@@ -543,6 +554,7 @@ public class GlobalSettings : MonoBehaviour
 		sliderVolumeEffects = sliderVolumeEffectsM;
 		sliderVolumeMusic = sliderVolumeMusicM;
 		useVibro = useVibroM;
+		useDayCycle = useDayCycleM;
 	}
 
 	void arraysInput(){
