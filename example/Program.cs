@@ -26,9 +26,8 @@ static class Program
 		Host.Frame();
 		Console.WriteLine("Scene " + Application.loadedLevel + ", menu. Stars: " + stars.text);
 		toGarage.activate();
-		cars.NextCamera();
-		Host.Frame();
-		Console.WriteLine("Garage, car " + cars.car + ": locked, price " + buy.priceText.text);
+		Browse(3);
+		Console.WriteLine("Garage, car " + cars.car + ": " + (buy.lockObj.activeSelf ? "locked" : "open") + ", price " + buy.priceText.text);
 		buy.UnlockCar();
 		Host.Frame();
 		Console.WriteLine("Unlock: " + buy.needMoreText.text);
@@ -54,11 +53,16 @@ static class Program
 		Host.Frame();
 		Host.Frame();
 		Console.WriteLine("Scene " + Application.loadedLevel + ", garage (\"" + apply.okText.text + "\"). Stars: " + stars.text);
-		cars.NextCamera();
-		Host.Frame();
+		Browse(3);
 		buy.UnlockCar();
 		Host.Frame();
-		Console.WriteLine("Unlock car " + cars.car + ": " + (buy.OkButton.activeSelf ? "open" : "locked") + ". Stars left: " + stars.text);
+		Console.WriteLine("Unlock car " + cars.car + ": " + (buy.lockObj.activeSelf ? "locked" : "open") + ". Stars left: " + stars.text);
+	}
+
+	static void Browse(int presses)
+	{
+		for (int i = 0; i < presses; i++) cars.NextCamera();
+		Host.Frame();
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, bool active = true)
@@ -130,7 +134,7 @@ static class Program
 
 		buy = Add<BuyCarsManager>("Buy", garage);
 		buy.garageCars = cars;
-		buy.priceList = new[] { 3, 6, 9, 12, 15 };
+		buy.priceList = new[] { 0, 2, 3, 6, 9 };
 		buy.OkButton = Obj("Ok", garage);
 		buy.lockObj = Obj("Lock", garage);
 		buy.UnlockButton = Obj("Unlock", garage);
