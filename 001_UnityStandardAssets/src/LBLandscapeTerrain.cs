@@ -696,6 +696,7 @@ public partial class LBLandscapeTerrain {
 						tdata = terrains[t].terrainData;
 						tpos = terrains[t].transform.position;
 						terrainSize = tdata.size.x;
+						heightmapResolution = tdata.heightmapResolution;
 
 						bounds = Rect.MinMaxRect(tpos.x, tpos.z, tpos.x + terrainSize, tpos.z + terrainSize);
 						
