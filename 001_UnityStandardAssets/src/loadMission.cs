@@ -25,10 +25,9 @@ public class loadMission : MonoBehaviour
         // Saves the music position on every call, even when a mission has already started.
         musManager.SaveTrackMoment();
 
-        isgaragel = isgarage;
-		// Only the first call is honoured; later calls change isgaragel but not the mission number
-		// or the timer.
+		// Only the first call is honoured; later calls change neither the destination nor the timer.
 		if (started == false) {
+			isgaragel = isgarage;
 			PlayerUI.SetActive (false);
 			sfx.clicksound ();
 			ti = startTime;
