@@ -208,7 +208,7 @@ public class RaceLevelManager : MonoBehaviour
         nextSFX.clicksound();
     }
     public void  nextWaypoint (){
-        if (nWay < pWayCount) {
+        if (nWay < pWayCount - 1) {
             if (nWay < pWayCount - 2) {
                 wayNexto(nWay,nWay+1,nWay+2,true,true,wayOn);
             }
@@ -218,7 +218,7 @@ public class RaceLevelManager : MonoBehaviour
             }
             nWay++;
         } else {
-            wayNexto(nWay-1,0,1,true,true, wayOn);
+            wayNexto(nWay,0,1,true,true, wayOn);
             nWay = 0;
         // PlayerLap stops at maxLaps + 1, which ends the race and sets the player's finished slot.
         if (PlayerLap < maxLaps+1) {

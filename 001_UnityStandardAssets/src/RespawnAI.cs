@@ -46,7 +46,7 @@ public class RespawnAI : MonoBehaviour {
             currentSpawn = wayhold.waypoints[0].transform;
         }
         transform.position = currentSpawn.position;
-        transform.eulerAngles = new Vector3(0,currentSpawn.eulerAngles.x,0);
+        transform.eulerAngles = new Vector3(0,currentSpawn.eulerAngles.y,0);
     }
     void calulato() {
         dist = Vector3.Distance(playerCar.position, transform.position);

@@ -79,7 +79,8 @@ namespace UnityEngine
 			return t;
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position); }
+		// A missing target is passed over, as in the engine.
+		public void LookAt(Transform target) { if (target) LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
 		{
 			var d = worldPosition - position;
