@@ -248,4 +248,71 @@ public class MissionTests : MissionScene
 		Host.Frames(20);
 		Assert.Equal(wp[1].position, chaser.position);
 	}
+
+	timeRaceLevelManager OneCheckpoint() { return Level<nextWaypoint2, NextWaypointOwn2, timeRaceLevelManager>("TimeRace", 1, m => m.star2time = 60); }
+
+	[Fact]
+	public void LevelStartsCompletesFreezesAndRetries()
+	{
+		OneCheckpoint();
+		Host.Frame();
+		var su = GameObject.Find("setUI").transform;
+		Assert.Equal((true, false, false), (start.startWindow.activeSelf, ui.activeSelf, su.GetChild(0).gameObject.activeSelf));
+		start.startLevel();
+		Host.Frame();
+		Assert.Equal((false, ui.transform, true), (start.startWindow.activeSelf, su.parent, su.GetChild(0).gameObject.activeSelf));
+		Pass(0);
+		Host.Frame();
+		var on = cw.GetComponentsInChildren<StarsComplete>()[0].starsOn.Count(x => x.activeSelf);
+		Assert.Equal((true, false, true, 2, 1f), (cw.activeSelf, ui.activeSelf, PauseMenuOne.Paused, on, Time.timeScale));
+		Host.Frames(30, 0.1f);
+		Assert.Equal(0, Time.timeScale);
+		done.retry();
+		Host.Frames(2);
+		Assert.Equal((L, false, true, 1f, false), (Application.loadedLevel, start.startWindow.activeSelf, ui.activeSelf, Time.timeScale, GameManager.isRestart));
+	}
+
+	[Theory]
+	[InlineData(2, 3, false, 3)]
+	[InlineData(2, 1, false, 2)]
+	[InlineData(0, 3, true, 0)]
+	public void CompleteSavesOnlyBetterStarsAndNothingAfterFail(int saved, int got, bool failedFirst, int kept)
+	{
+		PlayerPrefs.SetInt("levelStars0", 0);
+		PlayerPrefs.SetInt("levelStars" + (L - 3), saved);
+		OneCheckpoint();
+		if (failedFirst) fw.GetComponent<MissionFailed>().missionFail("drowned");
+		done.complete(got, true, true, "Result");
+		Assert.Equal((kept, !failedFirst), (PlayerPrefs.GetInt("levelStars" + (L - 3)), done.texto.text == "Result"));
+	}
+
+	[Theory]
+	[InlineData("retry", L)]
+	[InlineData("abort", 2)]
+	public void FailButtonsLoadTheLevelOrTheWorld(string button, int scene)
+	{
+		OneCheckpoint();
+		start.startLevel();
+		car.transform.position = new Vector3(3, 0, 4);
+		fw.SetActive(true);
+		Host.Frame();
+		fw.transform.Find(button).GetComponent<abortMission>().clicko();
+		Host.Frame();
+		Assert.Equal((scene, L - 3, scene == 2, scene == L), (Application.loadedLevel, PlayerPrefs.GetInt("SpawnPoint"), GameManager.continueLoad, GameManager.isRestart));
+		if (scene == 2) Assert.Equal(new Vector3(3, 0, 4), GameManager.nowPosition);
+	}
+
+	[Theory]
+	[InlineData("caughtUp", "You were caught")]
+	[InlineData("hitTarget", "You hit the target")]
+	[InlineData("timeIsUp", "Time is up")]
+	[InlineData("outrun", "The target got away")]
+	[InlineData("drowned", "Your car drowned")]
+	public void FailShowsItsReason(string reason, string text)
+	{
+		var f = Add<MissionFailed>("fail");
+		f.texto = Label("reason");
+		f.missionFail(reason);
+		Assert.Equal((true, text), (f.failed, f.texto.text));
+	}
 }
