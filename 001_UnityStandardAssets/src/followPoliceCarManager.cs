@@ -59,8 +59,6 @@ public class followPoliceCarManager : MonoBehaviour {
 		// Braking latches: stoping is never cleared, so the AI keeps slowing even if it moves back
 		// out of the finish radius.
 		if (!stoping) {//если ещё не начал тормозить
-			// distToFinishNow comes from the previous frame, because Update refreshes it only
-			// after stopCar has run.
 			if (distToFinishNow <= distToFinish) {//если дистанция до конечной точки меньше или равно указанной для старта торможения
 				stoping = true;//начинаем торможение
 			}
@@ -90,9 +88,6 @@ public class followPoliceCarManager : MonoBehaviour {
 	}
 
 	void Update () {
-
-		stopCar ();
-
 
 		if (!failed) {//если мы еще не проиграли
 			// Uses the distance from the last frame; on the very first frame it is whatever value
@@ -124,6 +119,8 @@ public class followPoliceCarManager : MonoBehaviour {
 			maxDistanceText.text = "Max Distance: " + maxDistance.ToString("f0");//выводим текущую максимальную дистанцию
 		}
 		
+		stopCar ();
+
 		if (wined) { //уровень выигран
 			if (!starto) {//если окно с выигрышем еще не вывели
 				// A lower max gap earns more stars, and the check is a strict <. With star3 50 and

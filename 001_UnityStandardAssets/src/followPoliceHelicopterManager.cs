@@ -58,8 +58,7 @@ public class followPoliceHelicopterManager : MonoBehaviour {
 
 		dist = Vector3.Distance (lightoCar.transform.position, playerCar.position); //находим текущую дистанцию между ИИ полиции и целью
 
-		// Latches just as in the car version; the zone is judged by the previous frame's
-		// distToFinishNow.
+		// Latches just as in the car version.
 		if (!stoping) {//если ещё не начал тормозить
 			if (distToFinishNow <= distToFinish) {//если дистанция до конечной точки меньше или равно указанной для старта торможения
 				stoping = true;//начинаем торможение
@@ -92,8 +91,6 @@ public class followPoliceHelicopterManager : MonoBehaviour {
 
 	void Update () {
 
-		stopCar ();
-
 		if (!failed) {//если мы еще не проиграли
 			// This is the previous frame's distance, so a fail can fire one frame after the gap is
 			// exceeded.
@@ -120,6 +117,8 @@ public class followPoliceHelicopterManager : MonoBehaviour {
 			distanceText.text = "Distance: " + distance.ToString("f0");//выводим текущую дистанцию в текст
 			maxDistanceText.text = "Max Distance: " + maxDistance.ToString("f0");//выводим текущую максимальную дистанцию
 		}
+
+		stopCar ();
 
 		if (wined) { //уровень выигран
 			if (!starto) {//если окно с выигрышем еще не вывели

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: rigid bodies, colliders and ray casts (plain: no gravity, no collision response).
+// Stand-in for the Unity engine: rigid bodies, colliders and ray casts (plain: drag, no gravity, no collision response).
 using System;
 
 namespace UnityEngine {
@@ -10,6 +10,8 @@ namespace UnityEngine {
 		public bool useGravity { get; set; } = true;
 		public bool freezeRotation { get; set; }
 		public float mass { get; set; } = 1f;
+		// Each fixed step velocity loses drag x step of itself, as in the engine.
+		public float drag { get; set; }
 
 		public void AddForce(Vector3 force) {
 			velocity += force / mass * Time.fixedDeltaTime;
@@ -111,6 +113,7 @@ namespace UnityEngine {
 		internal static void Step(float dt) {
 			foreach (Rigidbody body in Host.All<Rigidbody>()) {
 				if (body.isKinematic) continue;
+				body.velocity *= Mathf.Clamp01(1f - body.drag * dt);
 				Transform t = body.transform;
 				t.position += body.velocity * dt;
 				Vector3 w = body.angularVelocity;
