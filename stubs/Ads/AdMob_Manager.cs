@@ -1,4 +1,4 @@
-// Stand-in for the ad manager (outside code): records each banner and interstitial request and keeps whether a banner is shown; it reaches no network.
+// Stand-in for the ad manager (outside code): records each banner and interstitial request; it reaches no network.
 using UnityEngine;
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
@@ -18,7 +18,6 @@ public class AdMob_Manager : MonoBehaviour {
 
 	// Every call so far, e.g. "LoadBanner(300x250,10,50,True)".
 	public List<string> calls = new List<string>();
-	public bool bannerShown;
 
 	void Awake () {
 		instance = this;
@@ -30,16 +29,13 @@ public class AdMob_Manager : MonoBehaviour {
 
 	public void LoadBanner (AdSize size, int xPos, int yPos, bool displayImmediately = false) {
 		calls.Add("LoadBanner(" + size + "," + xPos + "," + yPos + "," + displayImmediately + ")");
-		bannerShown = displayImmediately;
 	}
 
 	public void ShowBanner (bool forceShow = false) {
 		calls.Add("ShowBanner(" + forceShow + ")");
-		bannerShown = true;
 	}
 
 	public void HideBanner (bool isOverlay = false) {
 		calls.Add("HideBanner(" + isOverlay + ")");
-		bannerShown = false;
 	}
 }

@@ -8,9 +8,6 @@ public class LBWater {
 		// The prefab is a flat plane, scaled on x and z.
 		StandardAssets
 	}
-
-	// The placed copy of the prefab.
-	public Transform waterTransform;
 }
 
 public class LBWaterParameters {
@@ -51,8 +48,6 @@ public static class LBWaterOperations {
 		water.localScale = new Vector3(parameters.waterSize.x, water.localScale.y, parameters.waterSize.y);
 
 		waterCount++;
-		LBWater result = new LBWater();
-		result.waterTransform = water;
-		return result;
+		return new LBWater();
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for Time of Day (outside code): the weather kinds a sky can have.
 public enum TOD_WeatherType {
 	Clear,
-	Cloudy,
 	Storm,
 	Fog
 }

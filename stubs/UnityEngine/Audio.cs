@@ -26,7 +26,6 @@ namespace UnityEngine {
 
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool playOnAwake { get; set; } = true;
 
 		// Changing the clip stops the one playing.
 		public AudioClip clip {
@@ -81,12 +80,6 @@ namespace UnityEngine {
 			playing = true;
 		}
 
-		public void Stop() {
-			playing = false;
-			startPosition = 0f;
-			oneShotsEnd = float.NegativeInfinity;
-		}
-
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 
 		public void PlayOneShot(AudioClip clip, float volumeScale) {
@@ -117,8 +110,6 @@ namespace UnityEngine {
 				names.Add(newName);
 			}
 		}
-
-		public int GetClipCount() { return clips.Count; }
 
 		// False when no clip has that name.
 		public bool Play(string animation) {

@@ -22,11 +22,10 @@ namespace UnityEngine
 		static double fixedTime;
 		static int frame;
 
-		/// <summary>What Debug printed, exceptions scripts threw (logged and passed over, as in the engine), URLs opened and whether Quit was called.</summary>
+		/// <summary>What Debug printed, exceptions scripts threw (logged and passed over, as in the engine) and URLs opened.</summary>
 		public static List<string> Logs = new List<string>();
 		public static List<Exception> Errors = new List<Exception>();
 		public static List<string> OpenedUrls = new List<string>();
-		public static bool QuitCalled;
 
 		/// <summary>Starts afresh: no objects, no saves, every static of the engine and of the scripts' assemblies back to its start value.</summary>
 		public static void Reset()
@@ -98,7 +97,6 @@ namespace UnityEngine
 			pressed = new HashSet<KeyCode>();
 			float dt = step * Time.timeScale;
 			Time.realtimeSinceStartup += step;
-			Time.unscaledDeltaTime = step;
 			Time.time += dt;
 			Time.deltaTime = dt;
 			foreach (var c in Scripts()) if (Live(c) && c.awoken && !c.started) { c.started = true; Send(c, "Start"); }
@@ -335,7 +333,6 @@ namespace UnityEngine
 	public class Time
 	{
 		public static float deltaTime { get; internal set; } = 0.02f;
-		public static float unscaledDeltaTime { get; internal set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get; internal set; }
@@ -349,7 +346,7 @@ namespace UnityEngine
 		/// <summary>The load happens at the end of the frame.</summary>
 		public static void LoadLevel(int index) { Host.RequestLoad(index); }
 		public static void OpenURL(string url) { Host.OpenedUrls.Add(url); }
-		public static void Quit() { Host.QuitCalled = true; }
+		public static void Quit() { }
 	}
 
 	namespace SceneManagement
@@ -362,7 +359,6 @@ namespace UnityEngine
 		public class SceneManager
 		{
 			public static Scene GetActiveScene() { return new Scene { buildIndex = Host.level }; }
-			public static void LoadScene(int sceneBuildIndex) { Host.RequestLoad(sceneBuildIndex); }
 		}
 	}
 
@@ -375,12 +371,10 @@ namespace UnityEngine
 		public static int GetInt(string key) { return prefs.TryGetValue(key, out var v) && v is int i ? i : 0; }
 		public static float GetFloat(string key) { return prefs.TryGetValue(key, out var v) && v is float f ? f : 0f; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { Escape = 27 }
 
 	public sealed class Input
 	{

@@ -28,7 +28,6 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
 	public sealed class BoxCollider : Collider {
@@ -45,7 +44,6 @@ namespace UnityEngine {
 	}
 
 	public struct RaycastHit {
-		public Vector3 point { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
 
@@ -91,7 +89,6 @@ namespace UnityEngine {
 				if (found && enter >= hitInfo.distance) continue;
 				found = true;
 				hitInfo.distance = enter;
-				hitInfo.point = origin + dir * enter;
 				hitInfo.collider = box;
 			}
 			return found;

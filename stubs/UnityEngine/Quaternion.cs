@@ -126,28 +126,6 @@ namespace UnityEngine {
 				a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			a = Normalized(a);
-			b = Normalized(b);
-			double c = Dot(a, b);
-			if (c < 0.0) {
-				c = -c;
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			}
-			if (c > 0.9995) return Lerp(a, b, t);
-			double th = Math.Acos(c), s = Math.Sin(th);
-			double wa = Math.Sin((1.0 - t) * th) / s, wb = Math.Sin(t * th) / s;
-			return new Quaternion((float)(a.x * wa + b.x * wb), (float)(a.y * wa + b.y * wb),
-				(float)(a.z * wa + b.z * wb), (float)(a.w * wa + b.w * wb));
-		}
-
-		// Angle in degrees (0..180) between two rotations.
-		public static float Angle(Quaternion a, Quaternion b) {
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0f : (float)(Math.Acos(d) * 2.0 * 180.0 / Math.PI);
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b) {
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,

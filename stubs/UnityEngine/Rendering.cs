@@ -9,12 +9,6 @@ namespace UnityEngine {
 		public int renderQueue { get; set; } = 2000;
 
 		public Material() { }
-
-		public Material(Material source) {
-			name = source.name;
-			color = source.color;
-			renderQueue = source.renderQueue;
-		}
 	}
 
 	// material and materials[0] are one slot; the stand-in hands out the assigned materials themselves (no per-renderer copies).
@@ -33,14 +27,10 @@ namespace UnityEngine {
 			}
 		}
 
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-
 		public Material[] materials {
 			get { return (Material[])slots.Clone(); }
 			set { slots = value == null ? new Material[0] : (Material[])value.Clone(); }
 		}
-
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -64,18 +54,6 @@ namespace UnityEngine {
 		public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = (Vector3[])value.Clone(); } }
 		public Vector3[] normals { get { return (Vector3[])norms.Clone(); } set { norms = (Vector3[])value.Clone(); } }
 
-		public int[] triangles {
-			get {
-				List<int> all = new List<int>();
-				foreach (int[] s in subMeshes) all.AddRange(s);
-				return all.ToArray();
-			}
-			set {
-				subMeshes.Clear();
-				subMeshes.Add((int[])value.Clone());
-			}
-		}
-
 		public int subMeshCount {
 			get { return subMeshes.Count; }
 			set {
@@ -87,8 +65,6 @@ namespace UnityEngine {
 		public int[] GetTriangles(int submesh) { return (int[])subMeshes[submesh].Clone(); }
 
 		public void SetTriangles(int[] triangles, int submesh) { subMeshes[submesh] = (int[])triangles.Clone(); }
-
-		public void RecalculateBounds() { }
 	}
 
 	public sealed class MeshFilter : Component {
@@ -110,22 +86,13 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Texture : Object {
-		public int width { get; set; }
-		public int height { get; set; }
-	}
+	public class Texture : Object { }
 
-	public sealed class Texture2D : Texture {
-		public Texture2D(int width, int height) {
-			this.width = width;
-			this.height = height;
-		}
-	}
+	public sealed class Texture2D : Texture { }
 
 	public sealed class Sprite : Object { }
 
 	public sealed class Camera : Behaviour {
-		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
 		public float far { get { return farClipPlane; } set { farClipPlane = value; } }
 		public float fieldOfView { get; set; } = 60f;
@@ -151,18 +118,11 @@ namespace UnityEngine {
 
 	public sealed class Light : Behaviour {
 		public float intensity { get; set; } = 1f;
-		public Color color { get; set; } = Color.white;
-		public float range { get; set; } = 10f;
 	}
 
 	public sealed class ParticleSystem : Component {
 		public float emissionRate { get; set; } = 10f;
 		public int maxParticles { get; set; } = 1000;
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
-
-		public void Stop() { isPlaying = false; }
 	}
 
 	// Every draw is recorded in drawn as "<Kind> <values> <color>", e.g. "Line (0.0, 0.0, 0.0) (1.0, 0.0, 0.0) RGBA(1.000, 1.000, 1.000, 1.000)".
@@ -172,7 +132,6 @@ namespace UnityEngine {
 
 		public static void DrawLine(Vector3 from, Vector3 to) { drawn.Add("Line " + from + " " + to + " " + color); }
 		public static void DrawSphere(Vector3 center, float radius) { drawn.Add("Sphere " + center + " " + Num(radius) + " " + color); }
-		public static void DrawWireSphere(Vector3 center, float radius) { drawn.Add("WireSphere " + center + " " + Num(radius) + " " + color); }
 		public static void DrawCube(Vector3 center, Vector3 size) { drawn.Add("Cube " + center + " " + size + " " + color); }
 		public static void DrawWireCube(Vector3 center, Vector3 size) { drawn.Add("WireCube " + center + " " + size + " " + color); }
 

@@ -79,11 +79,5 @@ namespace UnityEngine {
 			rightNeighbor = right;
 			bottomNeighbor = bottom;
 		}
-
-		// Terrain height under worldPosition, relative to the terrain's own position.
-		public float SampleHeight(Vector3 worldPosition) {
-			Vector3 local = worldPosition - transform.position;
-			return terrainData.GetInterpolatedHeight(local.x / terrainData.size.x, local.z / terrainData.size.z);
-		}
 	}
 }

@@ -15,18 +15,12 @@ namespace UnityEngine.EventSystems {
 		void OnPointerUp(PointerEventData eventData);
 	}
 
-	public abstract class AbstractEventData {
-		public bool used { get; private set; }
-
-		public void Use() { used = true; }
-	}
+	public abstract class AbstractEventData { }
 
 	public class BaseEventData : AbstractEventData { }
 
 	// The engine's constructor takes the EventSystem; the host builds these with none.
-	public class PointerEventData : BaseEventData {
-		public Vector2 position { get; set; }
-	}
+	public class PointerEventData : BaseEventData { }
 }
 
 namespace UnityEngine.UI {
@@ -38,27 +32,19 @@ namespace UnityEngine.UI {
 
 	public class Text : MaskableGraphic {
 		public string text { get; set; } = "";
-		public int fontSize { get; set; } = 14;
 	}
 
 	public class Image : MaskableGraphic {
 		public Sprite sprite { get; set; }
-		public float fillAmount { get; set; } = 1f;
 	}
 
-	public class Selectable : UIBehaviour {
-		public bool interactable { get; set; } = true;
-	}
+	public class Selectable : UIBehaviour { }
 
-	// value stays within minValue..maxValue, as in the engine.
+	// value stays within 0..1, the engine's default range.
 	public class Slider : Selectable {
 		float current;
-		float min;
-		float max = 1f;
 
-		public float minValue { get { return min; } set { min = value; this.value = current; } }
-		public float maxValue { get { return max; } set { max = value; this.value = current; } }
-		public float value { get { return current; } set { current = Mathf.Clamp(value, min, max); } }
+		public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
 	}
 
 	public class Toggle : Selectable {
@@ -68,8 +54,6 @@ namespace UnityEngine.UI {
 	public class Dropdown : Selectable {
 		public class OptionData {
 			public string text { get; set; }
-
-			public OptionData() { }
 
 			public OptionData(string text) { this.text = text; }
 		}
