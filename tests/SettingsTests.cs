@@ -380,6 +380,8 @@ public class SettingsTests : GameTest
 		Host.Frame();
 		Assert.False(s.PreClose.activeSelf);
 		Assert.False(fix.disabl.activeSelf);
+		s.Quito();
+		Assert.True(Host.QuitCalled);
 	}
 
 	[Fact]

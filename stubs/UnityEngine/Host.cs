@@ -22,10 +22,11 @@ namespace UnityEngine
 		static double fixedTime;
 		static int frame;
 
-		/// <summary>What Debug printed, exceptions scripts threw (logged and passed over, as in the engine) and URLs opened.</summary>
+		/// <summary>What Debug printed, exceptions scripts threw (logged and passed over, as in the engine), URLs opened and whether Quit was called.</summary>
 		public static List<string> Logs = new List<string>();
 		public static List<Exception> Errors = new List<Exception>();
 		public static List<string> OpenedUrls = new List<string>();
+		public static bool QuitCalled;
 
 		/// <summary>Starts afresh: no objects, no saves, every static of the engine and of the scripts' assemblies back to its start value.</summary>
 		public static void Reset()
@@ -346,7 +347,7 @@ namespace UnityEngine
 		/// <summary>The load happens at the end of the frame.</summary>
 		public static void LoadLevel(int index) { Host.RequestLoad(index); }
 		public static void OpenURL(string url) { Host.OpenedUrls.Add(url); }
-		public static void Quit() { }
+		public static void Quit() { Host.QuitCalled = true; }
 	}
 
 	namespace SceneManagement
