@@ -74,7 +74,7 @@ public abstract class ChaseScene : GameTest
 		Level(mission, () =>
 		{
 			m = Add<chaseCarManager>("chase"); m.Aicar = Ai(10, 36); m.targetFix = Add<MeshRenderer>("fix");
-			m.distancWin = 20; m.minSpeed = 1; m.maxFailTimeo = 3; m.smoke = Obj("smoke"); m.smoke.SetActive(false);
+			m.distancWin = 20; m.stopSpeed = 36; m.minSpeed = 1; m.maxFailTimeo = 3; m.smoke = Obj("smoke"); m.smoke.SetActive(false);
 			m.healthBar = Add<RectTransform>("bar"); m.timeText = Label("time"); m.failTime = Label("block");
 			m.star3Time = 60; m.star2Time = 120; m.winSfx = Sfx(); m.levelComplete = done;
 			more?.Invoke();

@@ -3,7 +3,8 @@ using Xunit;
 
 public class ChaseTests : ChaseScene
 {
-	// J23: the player's hits wear the car's health below zero; the car stops and the level is won.
+	// J23: the player's hits wear the car's health below zero; the car smokes and slows, and once
+	// it stands near the player the level is won.
 	[Fact]
 	public void ChaseWonByHits()
 	{
@@ -11,7 +12,9 @@ public class ChaseTests : ChaseScene
 		car.GetComponent<Rigidbody>().velocity = new Vector3(30, 0, 0); // sideways: never in the car's way
 		for (int i = 0; i < 4; i++) { Host.Frames(60); hit.SendMessage("OnTriggerEnter", aiCol); }
 		Host.Frame();
-		Assert.True(chaseCarManager.AiHealth < 0 && m.stoping && done.activeSelf);
+		Assert.True(chaseCarManager.AiHealth < 0 && m.stoping && m.smoke.activeSelf && !m.wined);
+		Follow(5);
+		Assert.True(m.lightoCar.maximumSpeed == 0 && done.activeSelf);
 		Assert.Equal(3, GameManager.levelStars[0]);
 	}
 
@@ -67,7 +70,7 @@ public class ChaseTests : ChaseScene
 		m.TimeLeftMode = left; m.times = times;
 		if (left) { m.star3Time = 120; m.star2Time = 60; }
 		chaseCarManager.AiHealth = -1;
-		Host.Frame();
+		Follow(5);
 		Assert.Equal(stars, done.GetComponent<LevelComplete>().starso);
 	}
 
@@ -96,6 +99,8 @@ public class ChaseTests : ChaseScene
 		fail.SetActive(false);
 		Host.Frame();
 		Assert.False(fail.activeSelf);
+		Follow(5);
+		Assert.False(done.activeSelf);
 	}
 
 	[Theory]
@@ -138,6 +143,16 @@ public class ChaseTests : ChaseScene
 		Assert.Equal(3, GameManager.levelStars[0]);
 	}
 
+	[Fact]
+	public void OutrunHelicopterCannotBeWon()
+	{
+		var m = Heli();
+		Follow(90, 5);
+		Assert.Equal("The target got away", Why);
+		Follow(10, 1500);
+		Assert.True(m.stoping && !m.wined && !done.activeSelf);
+	}
+
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -145,7 +160,8 @@ public class ChaseTests : ChaseScene
 	{
 		var m = Heli(loop);
 		m.targetFix.isVisible = false;
-		Follow(10, 1500);
+		var body = m.lightoCar.bodycopter; body.localEulerAngles = new Vector3(359, 0, 0); m.lightoCar.speedlandrot = 0.5f;
+		for (int i = 0; i < 1500; i++) { Follow(10, 1); Assert.InRange(Mathf.DeltaAngle(0, body.eulerAngles.x), -1.01f, 0); }
 		Assert.Equal(!loop, m.lightoCar.landed);
 		Assert.False(m.lightoCar.goLand);
 	}
@@ -258,7 +274,6 @@ public class ChaseTests : ChaseScene
 		Host.Frames(60);
 		var blip = GameObject.Find("blip(Clone)");
 		Assert.NotNull(GameObject.Find("dot(Clone)"));
-		Assert.NotEqual(TrackedObject.BlipTypes.X, blip.GetComponent<TrackedObject>().BlipType);
 		Assert.InRange(blip.transform.position.x, -30, 29);
 		Assert.Equal(new Vector3(0, 1, 9), blip.transform.position - Vector3.right * blip.transform.position.x);
 		blip.name = "seen";

@@ -145,6 +145,7 @@ public class MissionTests : MissionScene
 		Host.Frames(10, 0.1f);
 		Assert.Equal("Timer: 9", timeText.text);
 		for (int k = 0; k < hits; k++) { Touch(box, cars[k]); Host.Frames(30); Touch(box, cars[k]); }
+		Touch(box, Add<BoxCollider>("rock")); Touch(box, Add<BoxCollider>("stone", Obj("rocks")));
 		Host.Frame();
 		Assert.Equal("Hit Cars: " + hits, m.hitcarsText.text);
 		float left = m.timeLeft;

@@ -390,9 +390,12 @@ public class WorldTests : GameTest
 	{
 		wayMap w = null;
 		timeRaceLevelManager lv = null;
+		CalculatePosition goal = null;
 		var corner = new Vector3(-1049.95f, 23f, -542.5074f);
 		Host.Register(3, () =>
 		{
+			goal = Add<RectTransform>("goalMark").gameObject.AddComponent<CalculatePosition>();
+			goal.OwnerObj = Obj("goal").transform; goal.OwnerObj.position = corner + new Vector3(500, 0, 0);
 			var mark = Add<RectTransform>("mark").gameObject;
 			mark.AddComponent<Image>();
 			mark.AddComponent<CalculatePosition>();
@@ -415,6 +418,7 @@ public class WorldTests : GameTest
 		Assert.Same(w.bigMap, w.targetPosMap[3].transform.parent);
 		Near(new Vector3(12, 3, 0), w.targetPosMinimap[2].transform.localPosition);
 		Near(new Vector3(18, 3, 0), w.targetPosMap[3].transform.localPosition);
+		Near(new Vector3(30, 0, 0), goal.transform.localPosition);
 		Assert.Equal(new[] { Color.clear, Color.green, Color.grey, Color.grey }, Array.ConvertAll(w.targetPosMap, i => i.color));
 		lv.nWay = 3;
 		Host.Frame();

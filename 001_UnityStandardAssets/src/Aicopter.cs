@@ -82,6 +82,7 @@ public class Aicopter : MonoBehaviour {
 			}
 
 			Vector3 stebangle = bodycopter.localEulerAngles;
+			if(stebangle.x > 180f) stebangle.x -= 360f;
 			// SmoothDamp keeps its velocity in refao between frames, so that field must persist
 			// across calls.
 			stebangle.x =  Mathf.SmoothDamp(stebangle.x,landoroto,ref refao,speedlandrot);
@@ -126,7 +127,8 @@ public class Aicopter : MonoBehaviour {
 				
 			Vector3 stebangle = bodycopter.eulerAngles;
 			// The window is ±0.1 degrees; eulerAngles reports 0–360, so a small nose-down tilt
-			// such as 359.9 stays outside it and is damped toward 0.
+			// such as 359.9 is taken as -0.1 before it is checked and damped toward 0.
+			if(stebangle.x > 180f) stebangle.x -= 360f;
 			if(stebangle.x >0.1f || stebangle.x < -0.1f)
 			{
 				stebangle.x =   Mathf.SmoothDamp(stebangle.x,0,ref refao,speedlandrot);

@@ -63,7 +63,7 @@ public class CalculatePosition : MonoBehaviour {
 				if(!seted){
 					// Runs once per owner, and not in scene 2 or when the owner is already under a
 					// holderPos.
-					if (Application.loadedLevel !=2 && ( OwnerObj.transform.parent).name !="holderPos"){
+					if (Application.loadedLevel !=2 && (OwnerObj.transform.parent == null || ( OwnerObj.transform.parent).name !="holderPos")){
 						coord = new Vector3(-1049.95f,23f,-542.5074f);
 						if((OwnerObj).name !="holderPos"){
 							GameObject holder = new GameObject("holderPos");

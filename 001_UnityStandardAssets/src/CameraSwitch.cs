@@ -31,6 +31,7 @@ public string[] texto;
 			objects[2].SetActive(false);
 			cams[2].enabled = false;
 			objectManager.CurrentCamera = cams[0].transform;
+			m_CurrentActiveObject = 0;
 		}
 	}
 

@@ -74,9 +74,9 @@ public class HitBox : MonoBehaviour {
 			colname = other.gameObject.name;
 
             // In TrafficRace each static traffic car counts once, because retagging it as CarAI
-            // keeps it out of this branch on later hits. The single | is a non-short-circuit OR,
-            // so parent.parent is always evaluated, and a parentless collider throws.
-            if (missionName == "TrafficRace" && other.transform.gameObject.layer!=12 && other.transform.parent.gameObject.name == "CarsPackage" | other.transform.parent.parent.gameObject.name == "CarsPackage")
+            // keeps it out of this branch on later hits. A collider without a parent or
+            // grandparent under CarsPackage is scenery.
+            if (missionName == "TrafficRace" && other.transform.gameObject.layer!=12 && other.transform.parent != null && (other.transform.parent.gameObject.name == "CarsPackage" || other.transform.parent.parent != null && other.transform.parent.parent.gameObject.name == "CarsPackage"))
             {
                 TrafficRaceLevelManager.hitedAllStatic += 1;
                 other.gameObject.tag ="CarAI";
@@ -117,7 +117,7 @@ public class HitBox : MonoBehaviour {
 				rot2 = trn.eulerAngles;
 				// Headings within 5 degrees count as a hit from behind, where damage uses the
 				// difference in speeds; any other heading uses their sum.
-				if(rot1.y <= rot2.y+betweenRot && rot1.y >= rot2.y-betweenRot){
+				if(Mathf.Abs(Mathf.DeltaAngle(rot1.y, rot2.y)) <= betweenRot){
 					if(speed>rg.velocity.magnitude){
 						speedRange = speed-rg.velocity.magnitude;
 					}else{
@@ -153,7 +153,6 @@ public class HitBox : MonoBehaviour {
 						failWindow.SetActive(true);
 					}
 					frackMax = (int)((speedRange/maxSpeed)*100);
-					HitPlay(percentVolume);
 					directColision = true;
 				}else{
 					speedRange = speed+rg.velocity.magnitude;
@@ -187,7 +186,7 @@ public class HitBox : MonoBehaviour {
 				Rigidbody rg = trn.GetComponent<Rigidbody>();
 				rot1 = transform.eulerAngles;
 				rot2 = trn.eulerAngles;
-				if(rot1.y <= rot2.y+betweenRot && rot1.y >= rot2.y-betweenRot){
+				if(Mathf.Abs(Mathf.DeltaAngle(rot1.y, rot2.y)) <= betweenRot){
 					if(speed>rg.velocity.magnitude){
 						speedRange = speed-rg.velocity.magnitude;
 					}else{
@@ -255,7 +254,7 @@ public class HitBox : MonoBehaviour {
 				Rigidbody rg = trn.GetComponent<Rigidbody>();
 				rot1 = transform.eulerAngles;
 				rot2 = trn.eulerAngles;
-				if(rot1.y <= rot2.y+betweenRot && rot1.y >= rot2.y-betweenRot){
+				if(Mathf.Abs(Mathf.DeltaAngle(rot1.y, rot2.y)) <= betweenRot){
 					if(speed>rg.velocity.magnitude){
 						speedRange = speed-rg.velocity.magnitude;
 					}else{

@@ -552,17 +552,17 @@ public partial class LBLandscapeTerrain {
 			// Set the neighbours of terrain 1
 			l1Terrain.SetNeighbors(l1Left, l1Top, l1Right, l1Bottom);
 
-			// On the facing side of l2Terrain the link is set to null, not back to terrain1. The
-			// other three sides come from landscape2.
+			// The facing side of l2Terrain links back to terrain1. The other three sides come from
+			// landscape2.
 			switch (l1TerrainEdge.ToUpper()) {
 			case "LEFT":
 				l2Left = landscape2.GetTerrainNeighbour(l2Terrain, "LEFT");
-				l2Right = null;
+				l2Right = l1Terrain;
 				l2Top = landscape2.GetTerrainNeighbour(l2Terrain, "TOP");
 				l2Bottom = landscape2.GetTerrainNeighbour(l2Terrain, "BOTTOM");
 				break;
 			case "RIGHT":
-				l2Left = null;
+				l2Left = l1Terrain;
 				l2Right = landscape2.GetTerrainNeighbour(l2Terrain, "RIGHT");
 				l2Top = landscape2.GetTerrainNeighbour(l2Terrain, "TOP");
 				l2Bottom = landscape2.GetTerrainNeighbour(l2Terrain, "BOTTOM");
@@ -571,12 +571,12 @@ public partial class LBLandscapeTerrain {
 				l2Left = landscape2.GetTerrainNeighbour(l2Terrain, "LEFT");
 				l2Right = landscape2.GetTerrainNeighbour(l2Terrain, "RIGHT");
 				l2Top = landscape2.GetTerrainNeighbour(l2Terrain, "TOP");
-				l2Bottom = null;
+				l2Bottom = l1Terrain;
 				break;
 			case "BOTTOM":
 				l2Left = landscape2.GetTerrainNeighbour(l2Terrain, "LEFT");
 				l2Right = landscape2.GetTerrainNeighbour(l2Terrain, "RIGHT");
-				l2Top = null;
+				l2Top = l1Terrain;
 				l2Bottom = landscape2.GetTerrainNeighbour(l2Terrain, "BOTTOM");
 				break;
 			}

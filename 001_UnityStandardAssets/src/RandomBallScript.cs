@@ -23,7 +23,7 @@ public class RandomBallScript : MonoBehaviour {
             GameObject temp2 = (GameObject)Instantiate(BallRandom);
             int tempNum2 = Random.Range(-30, 30);
             // Picks the radar shape for the random ball. The ball needs a TrackedObject component.
-            int randType = Random.Range(1, 5);
+            int randType = Random.Range(1, 6);
             switch (randType)
             {
                 case 1:

@@ -39,7 +39,7 @@ public class StopCarsObject : MonoBehaviour {
         col = GetComponent<BoxCollider>();
 
 		 // stopOnStart overrides any random start state.
-		 if (stopOnStart) {		
+		 if (stopOnStart || RandomTest && stop) {		
 			stop =true;
 			curtos = timeOnStop;
 		} else {

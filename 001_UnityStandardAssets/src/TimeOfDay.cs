@@ -19,28 +19,28 @@ public class TimeOfDay : MonoBehaviour {
 
 	void calulateTime()
 	{
-		// 13.75 gives 13 and 4, shown as 13:40.
+		// 13.75 gives 13 and 45, shown as 13:45.
 		hour = Mathf.Floor (TodDay.Cycle.Hour);
-		minute = Mathf.Floor ((TodDay.Cycle.Hour - hour) * 6);
+		minute = Mathf.Floor ((TodDay.Cycle.Hour - hour) * 60);
 	}
 
 	void textShow()
 	{
 		if(GlobalSettings.dayCycle)
         {
-			// Hours below 10 get a leading zero.
+			// Hours and minutes below 10 get a leading zero.
 			if (hour < 10)
             {
 				if(minute < 10)
-					text.text = "0"+hour.ToString("f0")+":"+minute.ToString("f0")+"0";
+					text.text = "0"+hour.ToString("f0")+":0"+minute.ToString("f0");
 				else
-					text.text ="0"+ hour.ToString("f0")+":"+minute.ToString("f0")+"0";
+					text.text ="0"+ hour.ToString("f0")+":"+minute.ToString("f0");
 			} else
             {
 				if (minute < 10)
-					text.text = "" + hour.ToString("f0")+":" + minute.ToString("f0")+"0";
+					text.text = "" + hour.ToString("f0")+":0" + minute.ToString("f0");
 				else
-					text.text = "" + hour.ToString("f0")+":" + minute.ToString("f0")+"0";
+					text.text = "" + hour.ToString("f0")+":" + minute.ToString("f0");
 			}
         } else
         {

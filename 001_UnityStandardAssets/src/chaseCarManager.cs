@@ -138,13 +138,6 @@ public class chaseCarManager : MonoBehaviour {
 		
 			stoping = true;
 			
-			if (!wined) {
-			
-				wined = true;
-				winSfx.clicksound();
-				
-			}
-			
 		}
 		
 		if (stoping && !wined) {

@@ -76,7 +76,7 @@ public class followPoliceCarManager : MonoBehaviour {
 					if (dist < distancWin) {
 						// isVisible is true while any camera renders the mesh, so the player must
 						// have the target in view as well as be near.
-						if (targetFix.isVisible) {
+						if (targetFix.isVisible && !MessangeScreens.failWindow.GetComponent<MissionFailed>().failed) {
 							wined = true;
 							winSfx.clicksound();
 						}
@@ -96,8 +96,7 @@ public class followPoliceCarManager : MonoBehaviour {
 				objectManager.LevelUI.SetActive(false);
 				MessangeScreens.failWindow.GetComponent<MissionFailed>().missionFail("outrun");
 				MessangeScreens.failWindow.SetActive(true); //показываем окно с приглашением на рестарт уровня
-				// Latch so the fail window opens only once; a failed run can still go on to
-				// trigger the win window later.
+				// Latch so the fail window opens only once; a failed run cannot be won later.
 				failed = true;
 			}
 		}

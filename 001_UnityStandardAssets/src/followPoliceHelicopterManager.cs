@@ -77,7 +77,7 @@ public class followPoliceHelicopterManager : MonoBehaviour {
 				// seconds; only the moment of the win matters.
 				if (dist < distancWin) {
 					if (targetFix.isVisible) {
-						if (timeToWin <= 0f) {
+						if (timeToWin <= 0f && !MessangeScreens.failWindow.GetComponent<MissionFailed>().failed) {
 							wined = true;
 							winSfx.clicksound ();
 						}

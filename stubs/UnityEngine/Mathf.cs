@@ -12,6 +12,15 @@ namespace UnityEngine {
 		public static float Max(float a, float b) { return a > b ? a : b; }
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Abs(float f) { return Math.Abs(f); }
+
+		// The shortest signed turn from current to target, in -180..180 degrees.
+		public static float DeltaAngle(float current, float target) {
+			float delta = (float)((target - current) % 360.0);
+			if (delta > 180f) delta -= 360f;
+			if (delta < -180f) delta += 360f;
+			return delta;
+		}
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
