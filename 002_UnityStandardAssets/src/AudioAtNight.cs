@@ -17,7 +17,8 @@ public class AudioAtNight : MonoBehaviour
     public float fadeTime = 1.0f;
 
     /// <summary>
-    /// lerpTime runs from 0 to 1 and sets the fade; audioVolume is the full volume taken at enable.
+    /// lerpTime runs from 0 to 1 and sets the fade; audioVolume is the full volume taken at the
+    /// first enable.
     /// </summary>
     private float lerpTime;
     private AudioSource audioComponent;
@@ -28,12 +29,18 @@ public class AudioAtNight : MonoBehaviour
         if (!sky)
             sky = TOD_Sky.Instance;
 
-        audioComponent = GetComponent<AudioSource>();
-        audioVolume = audioComponent.volume;
+        // Taken at the first enable only, as later it may be faded.
+        if (!audioComponent)
+        {
+            audioComponent = GetComponent<AudioSource>();
+            audioVolume = audioComponent.volume;
+        }
 
-        // Starting at 0 avoids a full-volume frame by day before the fade.
+        // Starting at 0 avoids a full-volume frame by day before the fade; at night it starts full.
         if(!sky.IsNight)
             audioComponent.volume = 0.0f;
+        else
+            lerpTime = 1.0f;
     }
 
     protected void Update()

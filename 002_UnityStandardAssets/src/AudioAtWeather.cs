@@ -22,8 +22,8 @@ public class AudioAtWeather : MonoBehaviour
     public float fadeTime = 1.0f;
 
     /// <summary>
-    /// lerpTime runs from 0 to 1; audioVolume is the full volume taken at enable, so changes made
-    /// to it later are lost.
+    /// lerpTime runs from 0 to 1; audioVolume is the full volume taken at the first enable, so
+    /// changes made to it later are lost.
     /// </summary>
     private float lerpTime;
     private AudioSource audioComponent;
@@ -34,12 +34,19 @@ public class AudioAtWeather : MonoBehaviour
         if (!sky)
             sky = TOD_Sky.Instance;
 
-        audioComponent = GetComponent<AudioSource>();
-        audioVolume = audioComponent.volume;
+        // Taken at the first enable only, as later it may be faded.
+        if (!audioComponent)
+        {
+            audioComponent = GetComponent<AudioSource>();
+            audioVolume = audioComponent.volume;
+        }
 
-        // Mutes at once when another weather is active, so the sound never starts loud.
+        // Mutes at once when another weather is active, so the sound never starts loud; in its
+        // own weather it starts full.
         if(sky.Components.Weather.Weather != type)
             audioComponent.volume = 0.0f;
+        else
+            lerpTime = 1.0f;
     }
 
     protected void Update()

@@ -17,7 +17,7 @@ public class LightAtNight : MonoBehaviour
     public float fadeTime = 1.0f;
 
     /// <summary>
-    /// lerpTime runs from 0 to 1; lightIntensity is the full intensity taken at enable.
+    /// lerpTime runs from 0 to 1; lightIntensity is the full intensity taken at the first enable.
     /// </summary>
     private float lerpTime;
     private Light lightComponent;
@@ -28,8 +28,12 @@ public class LightAtNight : MonoBehaviour
         if (!sky)
             sky = TOD_Sky.Instance;
 
-        lightComponent = GetComponent<Light>();
-        lightIntensity = lightComponent.intensity;
+        // Taken at the first enable only, as later it may be faded.
+        if (!lightComponent)
+        {
+            lightComponent = GetComponent<Light>();
+            lightIntensity = lightComponent.intensity;
+        }
     }
 
     protected void Update()

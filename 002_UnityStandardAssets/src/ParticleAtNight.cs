@@ -17,7 +17,7 @@ public class ParticleAtNight : MonoBehaviour
     public float fadeTime = 1.0f;
 
     /// <summary>
-    /// lerpTime runs from 0 to 1; particleEmission is the full emission rate taken at enable.
+    /// lerpTime runs from 0 to 1; particleEmission is the full emission rate taken at the first enable.
     /// </summary>
     private float lerpTime;
     private ParticleSystem particleComponent;
@@ -28,8 +28,12 @@ public class ParticleAtNight : MonoBehaviour
         if (!sky)
             sky = TOD_Sky.Instance;
 
-        particleComponent = GetComponent<ParticleSystem>();
-        particleEmission = particleComponent.emissionRate;
+        // Taken at the first enable only, as later it may be faded.
+        if (!particleComponent)
+        {
+            particleComponent = GetComponent<ParticleSystem>();
+            particleEmission = particleComponent.emissionRate;
+        }
     }
 
     protected void Update()

@@ -22,7 +22,7 @@ public class ParticleAtWeather : MonoBehaviour
     public float fadeTime = 1.0f;
 
     /// <summary>
-    /// lerpTime runs from 0 to 1; particleEmission is the full emission rate taken at enable.
+    /// lerpTime runs from 0 to 1; particleEmission is the full emission rate taken at the first enable.
     /// </summary>
     private float lerpTime;
     private ParticleSystem particleComponent;
@@ -33,8 +33,12 @@ public class ParticleAtWeather : MonoBehaviour
         if (!sky)
             sky = TOD_Sky.Instance;
 
-        particleComponent = GetComponent<ParticleSystem>();
-        particleEmission = particleComponent.emissionRate;
+        // Taken at the first enable only, as later it may be faded.
+        if (!particleComponent)
+        {
+            particleComponent = GetComponent<ParticleSystem>();
+            particleEmission = particleComponent.emissionRate;
+        }
     }
 
     protected void Update()
