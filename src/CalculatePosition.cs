@@ -63,9 +63,9 @@ public class CalculatePosition : MonoBehaviour {
 				if(!seted){
 					// Runs once per owner, and not in scene 2 or when the owner is already under a
 					// holderPos.
-					if (Application.loadedLevel !=2 && (OwnerObj.transform.parent == null || ( OwnerObj.transform.parent).name !="holderPos")){
+					if (Application.loadedLevel !=2 && (OwnerObj.transform.parent == null || OwnerObj.transform.parent.name !="holderPos")){
 						coord = new Vector3(-1049.95f,23f,-542.5074f);
-						if((OwnerObj).name !="holderPos"){
+						if(OwnerObj.name !="holderPos"){
 							GameObject holder = new GameObject("holderPos");
 							holder.transform.parent = OwnerObj.parent;					
 							// Moving the parent to coord shifts every local position measured in
@@ -73,7 +73,7 @@ public class CalculatePosition : MonoBehaviour {
 							holder.transform.position = coord;
                                                 // For a waypoint, all waypoint siblings move
                                                 // together so the whole route shares the new parent.
-                                                if((OwnerObj).GetComponent<Waypoint>()){
+                                                if(OwnerObj.GetComponent<Waypoint>()){
                                                         // Children are collected first because reparenting
                                                         // during the loop would change the child indices.
                                                         Transform[] ch = new Transform[OwnerObj.transform.parent.childCount];
@@ -83,7 +83,7 @@ public class CalculatePosition : MonoBehaviour {
                                                                 ch[i] = OwnerObj.transform.parent.GetChild(i);
                                                         }
                                                         foreach(Transform tt in ch){
-                                                                if((tt).GetComponent<Waypoint>()){
+                                                                if(tt.GetComponent<Waypoint>()){
                                                                         tt.parent = holder.transform;
                                                                 }
                                                         }
@@ -97,11 +97,11 @@ public class CalculatePosition : MonoBehaviour {
 				}
 		
 				// With val 60 and ZeroCoordinates 1000, a local x of 500 maps to 30 UI units.
-				posOnMap = new Vector2 (val * ( (OwnerObj).localPosition.x / ZeroCoordinates.x), val * ( (OwnerObj).localPosition.z / ZeroCoordinates.y));
+				posOnMap = new Vector2 (val * (OwnerObj.localPosition.x / ZeroCoordinates.x), val * (OwnerObj.localPosition.z / ZeroCoordinates.y));
 				RectTransf.localPosition = (Vector3)posOnMap;
 
 				if (UpdateRotation) {
-					RectTransf.eulerAngles = new Vector3 (0, 0, -( OwnerObj).eulerAngles.y);
+					RectTransf.eulerAngles = new Vector3 (0, 0, -OwnerObj.eulerAngles.y);
 				}
 
 				// With ignorePos, the marker is placed once and then stays fixed.

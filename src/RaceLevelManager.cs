@@ -108,11 +108,11 @@ public class RaceLevelManager : MonoBehaviour
 		}
 
 		if (showPosition) {
-				positionText.text = string.Empty + PlayerPosition + "/" + poses.Length;
+				positionText.text = PlayerPosition + "/" + poses.Length;
 		} else {
 				positionText.text = string.Empty;		
 		}	
-		lapText.text = string.Empty + PlayerLap + "/" + maxLaps;
+		lapText.text = PlayerLap + "/" + maxLaps;
 	}
     }
 

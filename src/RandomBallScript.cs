@@ -14,13 +14,13 @@ public class RandomBallScript : MonoBehaviour {
         // Spawns one pair of balls about once per second. Resetting to 0 drops any time past 1.
         if (ballTimer > 1)
         {
-            GameObject temp = (GameObject)Instantiate(BallDot);
+            GameObject temp = Instantiate(BallDot);
             // The integer overload excludes the upper bound, so the offset is -30 to 29.
             int tempNum = Random.Range(-30,30);
             // Placed 1 unit above and 1 unit behind this object, offset only along X.
             temp.transform.position = new Vector3(tempNum + this.transform.position.x, this.transform.position.y + 1, this.transform.position.z -1);
 
-            GameObject temp2 = (GameObject)Instantiate(BallRandom);
+            GameObject temp2 = Instantiate(BallRandom);
             int tempNum2 = Random.Range(-30, 30);
             // Picks the radar shape for the random ball. The ball needs a TrackedObject component.
             int randType = Random.Range(1, 6);

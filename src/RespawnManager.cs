@@ -68,7 +68,7 @@ public class RespawnManager : MonoBehaviour {
 
 			} else {		
 								
-				Debug.Log (string.Empty + GameManager.nowPosition);
+				Debug.Log (GameManager.nowPosition);
 
 				PlayerCar.position = GameManager.nowPosition;
 				PlayerCar.eulerAngles = GameManager.nowRotation;

@@ -36,7 +36,7 @@ public class TrafficManagerDistantion : MonoBehaviour {
 		for (int i = 0; i < Cars.Length; i++) {
 			// Each car gets a probe under the same parent, placed at the car's start position. The
 			// probe's isVisible decides whether that car may be enabled.
-			GameObject addvis = Instantiate (checkVis, Cars[i].parent) as GameObject;
+			GameObject addvis = Instantiate (checkVis, Cars[i].parent);
 			CarVis[i] = addvis.GetComponent<MeshRenderer>();
 			CarVis[i].transform.position = Cars[i].position;
 

@@ -28,7 +28,7 @@ public class captureTargeto : MonoBehaviour
         if (showDistText)
         {
             // f0 rounds to whole metres, e.g. 12.6 shows as "13 M".
-            distText.text = string.Empty + distToTarget.ToString("f0") + " M";
+            distText.text = distToTarget.ToString("f0") + " M";
         }
         
     }

@@ -108,7 +108,7 @@ public class chaseCarManager : MonoBehaviour {
 			if (failTimeo > 0) {
 			
 				failTimeo -= Time.deltaTime;		
-				failTime.text = string.Empty + failTimeo.ToString("f0");
+				failTime.text = failTimeo.ToString("f0");
 			
 			}
 			else if (!wined) {

@@ -18,6 +18,6 @@ public class countStars : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		texto.text = string.Empty + GameManager.HaveStars;
+		texto.text = GameManager.HaveStars.ToString();
 	}
 }
